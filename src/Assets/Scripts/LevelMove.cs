@@ -9,6 +9,7 @@ public class LevelMove : MonoBehaviour
     {
         if (collision.CompareTag("Player"))
         {
+            PlayerController.won = true;
             SceneManager.LoadScene(sceneIndexToLoad);
         }
     }

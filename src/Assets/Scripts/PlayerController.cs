@@ -14,7 +14,7 @@ public class PlayerController : MonoBehaviour
     [SerializeField] private Text pesoText;
     
     public static int pesoCounter;
-    public static bool alive;
+    public static bool alive = true;
     public static bool won;
     
     private float coyoteTimeCounter;
