@@ -64,7 +64,7 @@ public static class Program
         Input.anyKey = line != "";
         if (words.Contains("air") || words.Contains("ground"))
         {
-            player.GetComponent<BoxCollider2D>().bounds.center.y = words.Contains("air") ? 2.5f : 0.5f;
+            player?.GetComponent<BoxCollider2D>().bounds.center.y = words.Contains("air") ? 2.5f : 0.5f;
         }
         for (int i = 1; i < words.Length; i++)
         {
@@ -72,8 +72,8 @@ public static class Program
             var message = words[i - 1] == "touch" ? "OnTriggerEnter2D" : "OnTriggerExit2D";
             if (other != null && words[i - 1] is "touch" or "leave")
             {
-                player.SendMessage(message, other.GetComponent<Collider2D>());
-                other.SendMessage(message, player.GetComponent<Collider2D>());
+                player?.SendMessage(message, other.GetComponent<Collider2D>());
+                other.SendMessage(message, player?.GetComponent<Collider2D>());
             }
         }
         Send("Update");

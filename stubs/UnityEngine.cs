@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: only what the scripts and the example host use.
+// A plain stand-in for the Unity engine: only what the scripts and the host use.
 using System.Reflection;
 
 namespace UnityEngine

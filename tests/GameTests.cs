@@ -11,6 +11,7 @@ public class GameTests
     {
         Load(0); // before any level is played
         firstMenu = State();
+        Frame("air touch Untagged"); // no player yet
     }
 
     private static string Level(params string[] frames)
